@@ -73,9 +73,7 @@ public class ENinjaScript : MonoBehaviour {
 		if( hitColliders.Length > 0){
 			for(int i=0;i<hitColliders.Length;i++){
 
-				// Element 0 is read on every pass, so the loop repeats the same distance check
-				// once per collider it found.
-				float dist = Vector3.Distance(hitColliders[0].gameObject.transform.position,PlayerNinja.transform.position);	
+				float dist = Vector3.Distance(hitColliders[i].gameObject.transform.position,PlayerNinja.transform.position);	
 				if(dist<2 && PlayerNinja.tag != "Untagged"  && gameObject.tag != "Untagged" && !pausCheck){
 					
 					// Range with ints leaves out the upper bound, so every index is valid.

@@ -271,6 +271,7 @@ switch (List_of_Animals [i].gameObject.name) {
 
 	// Green is shown while aimPointOnTarget is false and red while it is true.
 	// ArcherRayCast_Colision sets the flag.
+	ArcherRayCast_Colision();
 	if (!aimPointOnTarget) {
 		this.AimPointSprite.sprite = this.ArcherGreenSprite;
 	}

@@ -95,6 +95,7 @@ PlayerPrefs.Save ();
                     if (BuletChek == 0)
                     {
                         GameObject bullet_Bird = (GameObject)GameObject.Instantiate(bullet, other.collider.gameObject.transform.GetChild(0).position, other.collider.gameObject.transform.GetChild(0).rotation);
+                        StartCoroutine(Bullet_Creator());
                     }
                     BuletChek = 1;
                     Camera.main.audio.PlayOneShot(FireSound);

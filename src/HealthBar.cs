@@ -22,7 +22,7 @@ void Start () {
 	    totalTime = mytime; 
 		timeBarValue = this.gameObject.transform.localScale.x;
         Health_Increasing_Animals_bool = false;
-        Health_Increasing_Animals = new GameObject[4];
+        Health_Increasing_Animals = GameObject.FindGameObjectsWithTag("Enemy");
         i=0;
 	}
 
@@ -39,7 +39,7 @@ void Start () {
 		// scaled time; with 50 s left, the width is 0.5.
 		if (this.gameObject.transform.localScale.x >= 0f) {
             mytime -= Time.deltaTime;
-            timeBarValue = (mytime - Time.deltaTime) / totalTime;
+            timeBarValue = mytime / totalTime;
             this.gameObject.transform.localScale = new Vector3(timeBarValue, 1.0f, 1.0f);
            
             if (this.gameObject.transform.localScale.x > 0.7f) {

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SoldierScript : MonoBehaviour {
+
+	public static bool pressed;
+}
