@@ -82,6 +82,7 @@ public class ArcherTests : Scene {
 		look.SetActive(false);
 		Set(archer.GetComponent<archerJoyStickControl>(), "moveJoystickObject2", look);
 		Camera archerCamera = Add<Camera>("ArcherCamera"), aimCamera = Add<Camera>("AimCamera");
+		aimCamera.enabled = false;
 		Set(Add<GamePlay>("GamePlay"), "ArcherCamera", archerCamera, "AimCamera", aimCamera,
 			"JoyStick1", GameObject.Find("JoyStick1"), "JoyStick2", look, "AimButton", GameObject.Find("AimAttackButton"));
 		Animal("LION", 0, 12);

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -31,21 +30,22 @@ public class LevelTests : Scene {
 		objectives.pause_Dialog.SetActive(false);
 		objectives.gameTimer.SetActive(false);
 		objectives.helpButton.SetActive(false);
+		objectives.AimButton.SetActive(false);
 		GamePlay.ArcherCameraSwitch = true;
 		Engine.Step();
 		return objectives;
 	}
 
-	static string Label(NewObjeciveScript objectives, string icon) {
-		return ((GameObject)typeof(NewObjeciveScript).GetField(icon).GetValue(objectives)).GetComponentInChildren<TextMesh>().text;
+	static string Label(GameObject icon) {
+		return icon.GetComponentInChildren<TextMesh>().text;
 	}
 
 	[Fact]
 	public void LevelSetsTargetsPlayStartsAndAllKillsCompleteIt() {
 		NewObjeciveScript objectives = Objectives(1);
-		Assert.Equal("x1", Label(objectives, "Lion"));
-		Assert.Equal("x1", Label(objectives, "Deer"));
-		Assert.Equal(new Vector3(20, 0, 0).x, objectives.Deer.transform.position.x);
+		Assert.Equal("x1", Label(objectives.Lion));
+		Assert.Equal("x1", Label(objectives.Deer));
+		Assert.Equal(20, objectives.Deer.transform.position.x);
 		Assert.False(objectives.Wolf.activeSelf);
 		Engine.Click(objectives.playButton);
 		Assert.True(GamePlay.viewChek);
@@ -54,8 +54,8 @@ public class LevelTests : Scene {
 		Assert.True(objectives.player.GetComponent<Gorrila>().enabled);
 		NewObjeciveScript.totalLionCount = 1;
 		Engine.Step();
-		Assert.Equal("1/1", Label(objectives, "Lion"));
-		Assert.Equal("0/1", Label(objectives, "Deer"));
+		Assert.Equal("1/1", Label(objectives.Lion));
+		Assert.Equal("0/1", Label(objectives.Deer));
 		Assert.Equal("", PlayerPrefs.GetString("GameOver"));
 		NewObjeciveScript.totalDeerCount = 1;
 		Engine.Step();
@@ -71,7 +71,7 @@ public class LevelTests : Scene {
 	[Fact]
 	public void LevelIsNotCompleteWhileATargetIsShortOrTheLevelIsUnknown() {
 		NewObjeciveScript objectives = Objectives(6);
-		Assert.Equal("x2", Label(objectives, "Wolf"));
+		Assert.Equal("x2", Label(objectives.Wolf));
 		NewObjeciveScript.totalZebraCount = NewObjeciveScript.totalBearCount = NewObjeciveScript.totalLionCount = NewObjeciveScript.totalWolfCount = 1;
 		Engine.Run(3);
 		Assert.Null(Application.loadedLevelName);

@@ -11,11 +11,13 @@ namespace UnityEngine {
 	public static class Engine {
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<(Object target, double at)> destroys = new List<(Object, double)>();
-		static readonly List<(MonoBehaviour owner, IEnumerator routine, double at)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
+		static readonly List<(MonoBehaviour owner, IEnumerator routine, double at, int frame)> routines = new List<(MonoBehaviour, IEnumerator, double, int)>();
 		internal static double time;
+		static int frame;
 
 		// One frame: physics and its messages, Start, Update, then clips, coroutines and timed destroys.
 		public static void Step() {
+			frame++;
 			Input.Next();
 			float deltaTime = Time.deltaTime;
 			Physics.Step(deltaTime);
@@ -33,7 +35,8 @@ namespace UnityEngine {
 			}
 			time += deltaTime;
 			foreach (var waiting in routines.ToList()) {
-				if (time + 1e-6 < waiting.at) continue;
+				// A routine waits at least until the next frame.
+				if (waiting.frame == frame || time + 1e-6 < waiting.at) continue;
 				routines.Remove(waiting);
 				if (!waiting.owner.destroyed && waiting.owner.gameObject.activeInHierarchy) Resume(waiting.owner, waiting.routine);
 			}
@@ -85,7 +88,7 @@ namespace UnityEngine {
 		internal static void Resume(MonoBehaviour owner, IEnumerator routine) {
 			try {
 				if (routine.MoveNext()) {
-					routines.Add((owner, routine, time + (routine.Current is WaitForSeconds wait ? wait.seconds : 0)));
+					routines.Add((owner, routine, time + (routine.Current is WaitForSeconds wait ? wait.seconds : 0), frame));
 				}
 			} catch (Exception e) {
 				Console.WriteLine(e);

@@ -32,7 +32,6 @@ namespace UnityEngine {
 			Vector3 way = target - current;
 			return way.magnitude <= maxDistanceDelta ? target : current + way.normalized * maxDistanceDelta;
 		}
-		public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
 	}
 
 	public struct Quaternion {
