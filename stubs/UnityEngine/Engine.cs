@@ -47,7 +47,7 @@ namespace UnityEngine {
 		}
 
 		public static void Run(float seconds) {
-			for (int frame = (int)Math.Round(seconds / 0.02f); frame > 0; frame--) Step();
+			for (int frames = (int)Math.Round(seconds / 0.02f); frames > 0; frames--) Step();
 		}
 
 		// A touch on the object, sent as the engine's OnMouseDown.

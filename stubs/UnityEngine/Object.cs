@@ -153,13 +153,10 @@ namespace UnityEngine {
 		public Transform transform => gameObject.transform;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public string tag => gameObject.tag;
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 		public T GetComponentInChildren<T>() where T : Component => gameObject.GetComponentInChildren<T>();
 		public Animation animation => gameObject.animation;
 		public AudioSource audio => gameObject.audio;
-		public Renderer renderer => gameObject.renderer;
-		public Rigidbody rigidbody => gameObject.rigidbody;
 		public Collider collider => gameObject.collider;
 		// Lets a clone made by Instantiate part from what it must not share with its original.
 		internal virtual void Cloned() { }
