@@ -58,7 +58,7 @@ static class Program {
 
 		GameObject lion = Animal("LION", 0, 8);
 		lion.GetComponent<AnimalBowHitCount>().HitCount = 2;
-		GameObject deer = Animal("Deer", 6, 6);
+		Animal("Deer", 6, 6);
 
 		Engine.Step();
 		Engine.Click(play);
