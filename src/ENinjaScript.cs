@@ -72,7 +72,7 @@ public class ENinjaScript : MonoBehaviour {
 		Collider[] hitColliders = Physics.OverlapSphere(PlayerNinja.transform.position,12 ,enemyLayer);
 		if( hitColliders.Length > 0){
 			for(int i=0;i<hitColliders.Length;i++){
-
+				if(hitColliders[i].gameObject != gameObject) continue;
 				float dist = Vector3.Distance(hitColliders[i].gameObject.transform.position,PlayerNinja.transform.position);	
 				if(dist<2 && PlayerNinja.tag != "Untagged"  && gameObject.tag != "Untagged" && !pausCheck){
 					

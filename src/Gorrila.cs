@@ -59,13 +59,13 @@ distance = Vector3.Distance((hitTargetPlayer[i]).gameObject.transform.position, 
 // otherwise. This only applies while the AimAttackButton object is active.
 if (distance < 16) {
 if(GamePlay.ArcherCameraSwitch) { 
-if ((hitTargetPlayer [i]).tag.Equals ("Enemy") && GameObject.Find("AimAttackButton").activeSelf) {
+if ((hitTargetPlayer [i]).tag.Equals ("Enemy") && GameObject.Find("AimAttackButton") != null) {
 GameObject.Find("AimAttackButton").GetComponent<Animation>().enabled = true;
 Debug.Log("distance is less then 16");
 }
 }
 if(!GamePlay.ArcherCameraSwitch) { 
-if ((hitTargetPlayer [i]).tag.Equals ("Enemy") && GameObject.Find("AimAttackButton").activeSelf) {
+if ((hitTargetPlayer [i]).tag.Equals ("Enemy") && GameObject.Find("AimAttackButton") != null) {
 GameObject.Find("AimAttackButton").GetComponent<Animation>().enabled = false;
 }
 }
@@ -115,7 +115,7 @@ else
 // When no enemy-layer collider is in range, every animal found at Start stops following waypoints
 // and plays its resting clip. The switch is keyed on the exact object name.
 if(GamePlay.ArcherCameraSwitch){
-if(GameObject.Find("AimAttackButton").activeSelf){
+if(GameObject.Find("AimAttackButton") != null){
 GameObject.Find("AimAttackButton").GetComponent<Animation>().enabled = false;
 }
 }

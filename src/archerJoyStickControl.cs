@@ -17,17 +17,18 @@ public class archerJoyStickControl : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// rotation.x here is the quaternion component, not degrees; 0.08 is about 9 degrees of
-		// pitch.
-		if(transform.rotation.x >= -0.08f && transform.rotation.x <= 0.08){
+		// rotation.x here is the quaternion component, not degrees, taken with w not negative, as a
+		// rotation and its negative are the same; 0.08 is about 9 degrees of pitch.
+		float rotationX = transform.rotation.w < 0 ? -transform.rotation.x : transform.rotation.x;
+		if(rotationX >= -0.08f && rotationX <= 0.08){
 			UpMove = true;
 			DownMove = true;
 		}
-		if(transform.rotation.x > 0.08f){
+		if(rotationX > 0.08f){
 			DownMove = false;
 			UpMove = true;
 		}
-		if(transform.rotation.x < -0.08f){
+		if(rotationX < -0.08f){
 			DownMove = true;
 			UpMove = false;
 		}

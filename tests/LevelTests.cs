@@ -95,6 +95,8 @@ public class LevelTests : Scene {
 		Assert.False(objectives.objectivesDialouge.activeSelf);
 		Assert.True(objectives.player.GetComponent<Gorrila>().enabled);
 		Assert.False(objectives.JoyStick1.activeSelf || objectives.AimButton.activeSelf);
+		Engine.Step();
+		Assert.True(objectives.player.animation.IsPlaying("alert_idle"));
 	}
 
 	[Fact]

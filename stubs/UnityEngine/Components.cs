@@ -48,12 +48,14 @@ namespace UnityEngine {
 		internal AnimationState Copy() => (AnimationState)MemberwiseClone();
 	}
 
-	// One clip plays at a time; a cross-fade is a plain switch. A clip that does not loop stops after
-	// its length, and a clip queued behind it then starts.
+	// One clip plays at a time; a cross-fade is a plain switch, but as the engine's blends in over time,
+	// it leaves a clip that Play started in the same frame. A clip that does not loop stops after its
+	// length, and a clip queued behind it then starts.
 	public class Animation : Behaviour {
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		AnimationState current, queued;
 		float time;
+		int playFrame = -1;
 
 		public AnimationState this[string name] {
 			get {
@@ -67,6 +69,13 @@ namespace UnityEngine {
 		public bool IsPlaying(string name) => current != null && current.name == name;
 
 		public void Play(string animation) {
+			Switch(animation);
+			playFrame = Engine.frame;
+		}
+		public void CrossFade(string animation) {
+			if (playFrame != Engine.frame) Switch(animation);
+		}
+		void Switch(string animation) {
 			AnimationState state = this[animation];
 			if (state != current) {
 				time = 0;
@@ -74,7 +83,6 @@ namespace UnityEngine {
 			current = state;
 			queued = null;
 		}
-		public void CrossFade(string animation) => Play(animation);
 		public AnimationState PlayQueued(string animation, QueueMode queue) {
 			if (queue == QueueMode.PlayNow || current == null) {
 				Play(animation);

@@ -13,7 +13,7 @@ namespace UnityEngine {
 		internal static readonly List<(Object target, double at)> destroys = new List<(Object, double)>();
 		static readonly List<(MonoBehaviour owner, IEnumerator routine, double at, int frame)> routines = new List<(MonoBehaviour, IEnumerator, double, int)>();
 		internal static double time;
-		static int frame;
+		internal static int frame;
 
 		// One frame: physics and its messages, Start, Update, then clips, coroutines and timed destroys.
 		public static void Step() {
