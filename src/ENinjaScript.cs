@@ -3,7 +3,7 @@ using System.Collections;
 using System;
 
 /// <summary>
-/// An enemy fighter that swings when the player is close, throws shurikens from up to 30 units away
+/// An enemy fighter that swings when the player is close, throws shurikens from up to 12 units away
 /// in the aim view, and dies from arrows or melee.
 /// </summary>
 public class ENinjaScript : MonoBehaviour {

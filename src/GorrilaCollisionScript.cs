@@ -80,7 +80,10 @@ PlayerPrefs.Save ();
                 // stops player movement. It switches to cam2 and hides the on-screen controls.
                 if (other.collider.tag == "sheild")
                 {
-                    GameObject.Find("AimAttackButton").SetActive(false);
+                    if (GameObject.Find("AimAttackButton") != null)
+                    {
+                        GameObject.Find("AimAttackButton").SetActive(false);
+                    }
                     Time.timeScale = 1;
                     other.collider.gameObject.transform.parent.LookAt(this.gameObject.transform);
                     // Disabling Gorrila stops all joystick and jump handling until it is enabled
@@ -102,7 +105,10 @@ PlayerPrefs.Save ();
                     JumpBtn.SetActive(false);
                     hintBtn.SetActive(false);
                     Joystick_Obj.SetActive(false);
-                    GameObject.Find("PauseButton").SetActive(false);
+                    if (GameObject.Find("PauseButton") != null)
+                    {
+                        GameObject.Find("PauseButton").SetActive(false);
+                    }
 
                 }
 }

@@ -31,7 +31,7 @@ public class NinjaAreaHandler : MonoBehaviour {
     }
     void OnTriggerEnter(Collider OtherTrigger)
     {
-        Debug.Log(OtherTrigger.collider.transform.parent.name+" ::::::::::::ONTriggerEnter:::::::::::::::::");
+        Debug.Log((OtherTrigger.collider.transform.parent != null ? OtherTrigger.collider.transform.parent.name : OtherTrigger.collider.name)+" ::::::::::::ONTriggerEnter:::::::::::::::::");
         if ((OtherTrigger.gameObject.collider.tag == "Ninja"))
         {
 
@@ -56,7 +56,7 @@ public class NinjaAreaHandler : MonoBehaviour {
                 }
             }
         }
-        if (stayy)
+        if (stayy && OtherTrigger.gameObject.collider.tag == "Ninja")
         {
 
             if (!ENinjaScript.hello)
