@@ -60,7 +60,7 @@ public class ENinjaScript : MonoBehaviour {
 
 		foreach(GameObject item in Enemyweapons){
 
-			(item.GetComponent<MeshCollider>() as MeshCollider).enabled = false;
+			item.GetComponent<MeshCollider>().enabled = false;
 		
 		}
 
@@ -133,7 +133,7 @@ public class ENinjaScript : MonoBehaviour {
 		// An arrow kills at once; turning off this script stops any later Update swings or throws.
 		if(other.collider.tag == "bow"){
 			gameObject.tag ="Untagged";
-			(gameObject.GetComponent<BoxCollider>() as BoxCollider).enabled = false;
+			gameObject.GetComponent<BoxCollider>().enabled = false;
 			gameObject.animation.Stop();
 			gameObject.animation.Play("S_Die_fall_backward");
 			NewObjeciveScript.totalNinjaCount+=1;
@@ -154,7 +154,7 @@ public class ENinjaScript : MonoBehaviour {
 			// The Untagged check keeps a second hit after death from giving score twice.
 			if(EnemyHealth.transform.localScale.x <= 0.01f && gameObject.tag != "Untagged"){
 					foreach	(GameObject item in Enemyweapons){
-						(item.GetComponent<MeshCollider>() as MeshCollider).enabled = false;
+						item.GetComponent<MeshCollider>().enabled = false;
 					}
 					// Slow motion lasts 2 real seconds times 0.2, so 0.4 seconds of game time;
 					// desObj puts the speed back.
@@ -162,7 +162,7 @@ public class ENinjaScript : MonoBehaviour {
 					gameObject.animation.Play("S_Die_fall_backward");
 					PlayerNinja.animation.Play("S_Bowing");
 					gameObject.tag = "Untagged";
-					(gameObject.GetComponent<BoxCollider>() as BoxCollider).enabled = false;
+					gameObject.GetComponent<BoxCollider>().enabled = false;
 					NewObjeciveScript.totalNinjaCount+=1;
 					DisplayTextOnCollision();
 					// The saved score adds the same 15 that the popup shows from score.

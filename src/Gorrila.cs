@@ -232,10 +232,10 @@ switch (List_of_Animals [i].gameObject.name) {
         {
             if (Mathf.Abs(this.moveJoystick.GetPosition().y) < 0.5f)
             {
-                ((AudioSource)this.gameObject.GetComponent<AudioSource>()).enabled = true;
+                this.gameObject.GetComponent<AudioSource>().enabled = true;
                 
                 // The walk clip plays in reverse when moving backwards.
-                this.GorrilaObject.animation["walk"].speed = (double)this.moveJoystick.GetPosition().y < 0?-1.5f:1.5f;
+                this.GorrilaObject.animation["walk"].speed = this.moveJoystick.GetPosition().y < 0?-1.5f:1.5f;
                 if (this.moveDirection.y <= 0.0f)
                 {
                     this.GorrilaObject.animation.CrossFade("walk");
@@ -245,7 +245,7 @@ switch (List_of_Animals [i].gameObject.name) {
         
         if (Mathf.Abs(this.moveJoystick.GetPosition().y) >= 0.5f)
         {
-            ((AudioSource)this.gameObject.GetComponent<AudioSource>()).enabled = true;
+            this.gameObject.GetComponent<AudioSource>().enabled = true;
             this.GorrilaObject.animation["run"].speed = 1.0f;
             // The run crossfade is skipped while CheckRaycasting sees a Hurdle or Enemy ahead.
             if(this.moveDirection.y <= 0.0f && !CheckRaycasting()){
@@ -254,7 +254,7 @@ switch (List_of_Animals [i].gameObject.name) {
         }
         else if (this.moveJoystick.GetPosition().y == 0.0f)
         {
-            ((AudioSource)this.gameObject.GetComponent<AudioSource>()).enabled = false;
+            this.gameObject.GetComponent<AudioSource>().enabled = false;
           if (this.moveDirection.y <= 0.0f)
             {
               // The idle clip depends on whether the archer camera is active.

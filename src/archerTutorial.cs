@@ -33,9 +33,9 @@ public class archerTutorial : MonoBehaviour {
 		foreach(GameObject item in disableObjects){
 			item.SetActive(false);
 		}
-		(helpBtn.GetComponent<BoxCollider>() as BoxCollider).enabled = false;
-		(AimBtn.GetComponent<BoxCollider>() as BoxCollider).enabled = false;
-		(jumpBtn.GetComponent<BoxCollider>() as BoxCollider).enabled = false;
+		helpBtn.GetComponent<BoxCollider>().enabled = false;
+		AimBtn.GetComponent<BoxCollider>().enabled = false;
+		jumpBtn.GetComponent<BoxCollider>().enabled = false;
 		// The handlers stay subscribed, so the button colliders are what stop a step from running
 		// twice.
 		JoystickTouchBtn.GetComponent<DialogButton>().TouchDown_Click_Event += HandleTouchDown_Click_Event;
@@ -53,8 +53,8 @@ public class archerTutorial : MonoBehaviour {
 		gameObject.animation["run"].wrapMode = WrapMode.Loop;
 		gameObject.animation.Play("run");
 		joystickText.text = " ";
-		(gameObject.GetComponent<Way_Points>()as Way_Points).enabled = true;
-		(JoystickTouchBtn.GetComponent<BoxCollider>() as BoxCollider).enabled = false;
+		gameObject.GetComponent<Way_Points>().enabled = true;
+		JoystickTouchBtn.GetComponent<BoxCollider>().enabled = false;
 		// The joystick collider is turned off first, so only one eight-second move phase can
 		// start.
 		StartCoroutine(tutorialRoutine2());
@@ -68,7 +68,7 @@ public class archerTutorial : MonoBehaviour {
 	void HandleTouchDown_Click_Event2 (GameObject obj)
 	{
 		StartCoroutine(tutorialRoutine5());
-		(BowBtn.GetComponent<BoxCollider>() as BoxCollider).enabled = false;
+		BowBtn.GetComponent<BoxCollider>().enabled = false;
 	}
 	IEnumerator tutorialRoutine1(){
 		gameObject.animation.Play("idle");
@@ -83,8 +83,8 @@ public class archerTutorial : MonoBehaviour {
 	}
 	IEnumerator tutorialRoutine3(){
 		gameObject.animation.Play("alert_idle");
-		(gameObject.GetComponent<Way_Points>()as Way_Points).enabled = false;
-		(AimBtn.GetComponent<BoxCollider>() as BoxCollider).enabled = true;
+		gameObject.GetComponent<Way_Points>().enabled = false;
+		AimBtn.GetComponent<BoxCollider>().enabled = true;
 		AimButtonText.text = "Use this button\nto change Aim view";
 		yield return new WaitForSeconds(2);
 	}
@@ -94,7 +94,7 @@ public class archerTutorial : MonoBehaviour {
 		ArcherCamera.enabled = true;
 		AimPOint.SetActive (true);
 		BowBtn.SetActive (true);
-		(AimBtn.GetComponent<BoxCollider>() as BoxCollider).enabled = false;
+		AimBtn.GetComponent<BoxCollider>().enabled = false;
 		gameObject.animation.Play("attack_idle");
 		yield return new WaitForSeconds(1.0f);
 		BowBtn1.SetActive (false);
