@@ -108,8 +108,7 @@ public class ENinjaScript : MonoBehaviour {
 	}
 	IEnumerator animDelay(){
 		if(soundWait){
-			int temp2 =UnityEngine.Random.Range(0,ninClip.Length);
-			audioScorceGmObj.PlayOneShot(ninClip[temp2]);
+			audioScorceGmObj.PlayOneShot(ninClip[UnityEngine.Random.Range(0,ninClip.Length)]);
 			soundWait = false;
 		}
 		yield return new WaitForSeconds(1.0f);

@@ -97,7 +97,7 @@ PlayerPrefs.Save ();
                     // BuletChek limits the shot to one bullet until Start resets it.
                     if (BuletChek == 0)
                     {
-                        GameObject bullet_Bird = (GameObject)GameObject.Instantiate(bullet, other.collider.gameObject.transform.GetChild(0).position, other.collider.gameObject.transform.GetChild(0).rotation);
+                        GameObject.Instantiate(bullet, other.collider.gameObject.transform.GetChild(0).position, other.collider.gameObject.transform.GetChild(0).rotation);
                         StartCoroutine(Bullet_Creator());
                     }
                     BuletChek = 1;

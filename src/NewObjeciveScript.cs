@@ -68,8 +68,7 @@ public class NewObjeciveScript : MonoBehaviour {
         totalElephentCount = 0;
 		// The "Level" pref picks the layout; a level outside 1 to 10 activates nothing and leaves
 		// every target at 0.
-		int x = PlayerPrefs.GetInt ("Level");
-		switch (x)
+		switch (PlayerPrefs.GetInt ("Level"))
 		{
 		// Each case sets a target count, activates the icon object and moves it to a place marker,
 		// so the icon object is also what the level shows at that spot.
@@ -336,8 +335,7 @@ public class NewObjeciveScript : MonoBehaviour {
 	/// </summary>
 	void ChekLevelComplete()
 	{
-		int x = PlayerPrefs.GetInt ("Level");
-		switch (x) 
+		switch (PlayerPrefs.GetInt ("Level")) 
 		{
 		case 1:
 			if(totalLionCount>=ObjectiveLionCount && totalDeerCount >= ObjectiveDeerCount)
