@@ -44,7 +44,7 @@ public class ENinjaScript : MonoBehaviour {
 			"S_2W_windmill_bow_01",
 		"S_arm_kick_right",
 		"S_1H_360_Jump_swing"};
-	public static bool hello =false;
+	public static bool cameraTurned =false;
 	public AudioSource audioScorceGmObj;       // AudioSource object
 	public AudioClip [] ninClip;        // AudioClip object
 	public AudioClip NinjaShurkinSound;        // AudioClip object
@@ -55,7 +55,7 @@ public class ENinjaScript : MonoBehaviour {
 	void Start () {
 		// The bit mask means OverlapSphere only returns colliders on NinjaLayer.
 		enemyLayer = 1 << LayerMask.NameToLayer("NinjaLayer");
-		hello = false;
+		cameraTurned = false;
 		shukrinChk = true;
 
 		foreach(GameObject item in Enemyweapons){
@@ -176,11 +176,11 @@ public class ENinjaScript : MonoBehaviour {
 	IEnumerator desObj(){
 		yield return new WaitForSeconds (2.0f);
 		Time.timeScale = 1f;
-			// hello is static, so only the first melee kill among all enemies turns the camera,
-			// until a Start sets it back.
-			if(!hello){
+			// cameraTurned is static, so only the first melee kill among all enemies turns the
+			// camera, until a Start sets it back.
+			if(!cameraTurned){
 			cameraRotation.transform.Rotate( new Vector3(0,-290,0));
-			hello = true;
+			cameraTurned = true;
 			}		
 	}
 	void DisplayTextOnCollision(){

@@ -59,7 +59,7 @@ public class NinjaAreaHandler : MonoBehaviour {
         if (stayy && OtherTrigger.gameObject.collider.tag == "Ninja")
         {
 
-            if (!ENinjaScript.hello)
+            if (!ENinjaScript.cameraTurned)
             {
                 // A 290 degree turn here is undone by the -290 turn on exit, so the two must stay
                 // paired.
@@ -102,7 +102,7 @@ public class NinjaAreaHandler : MonoBehaviour {
         Debug.Log(OtherTrigger.collider.tag + " ::::::::::::ONTriggerExit:::::::::::::::::");
         if ((OtherTrigger.gameObject.collider.tag == "Ninja"))
         {
-            if (!ENinjaScript.hello)
+            if (!ENinjaScript.cameraTurned)
             {
                 SmoothFollowToLOOkAt.transform.Rotate(new Vector3(0, -290, 0));
             }

@@ -106,7 +106,7 @@ public class NinjaTests : Scene {
 			hidden.SetActive(false);
 		}
 		NinjaAreaHandler.stayy = true;
-		ENinjaScript.hello = false;
+		ENinjaScript.cameraTurned = false;
 		Engine.Step();
 		GameObject stray = At(new GameObject("stray", typeof(BoxCollider), typeof(Rigidbody)), 0, 0, 0);
 		stray.rigidbody.isKinematic = true;
