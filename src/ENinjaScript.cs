@@ -164,8 +164,8 @@ public class ENinjaScript : MonoBehaviour {
 					gameObject.GetComponent<BoxCollider>().enabled = false;
 					NewObjeciveScript.totalNinjaCount+=1;
 					DisplayTextOnCollision();
-					// The saved score adds the same 15 that the popup shows from score.
-					PlayerPrefs.SetInt ("scoreValue",PlayerPrefs.GetInt ("scoreValue") + 15);
+					// The saved score adds the score that the popup shows.
+					PlayerPrefs.SetInt ("scoreValue",PlayerPrefs.GetInt ("scoreValue") + score);
 					scoretext.text = (PlayerPrefs.GetInt ("scoreValue")).ToString ();
 					PlayerPrefs.Save();
 					gameObject.transform.GetChild(0).gameObject.SetActive(false);
