@@ -287,9 +287,9 @@ switch (List_of_Animals [i].gameObject.name) {
 /// </summary>
 public bool CheckRaycasting()
 {
-  Vector3 forward=new Vector3(this.transform.position.x,this.transform.position.y+2,this.transform.position.z);
-  Debug.DrawRay(forward, this.transform.forward * 6, Color.red);
-  if(Physics.Raycast(forward,this.transform.TransformDirection(Vector3.forward),out hit,6))
+  Vector3 origin=new Vector3(this.transform.position.x,this.transform.position.y+2,this.transform.position.z);
+  Debug.DrawRay(origin, this.transform.forward * 6, Color.red);
+  if(Physics.Raycast(origin,this.transform.TransformDirection(Vector3.forward),out hit,6))
   {
     Debug.Log("Corocdile_ray hit object:"+hit.transform.name);
     if(hit.transform.tag=="Hurdle" || hit.transform.tag=="Enemy")
@@ -308,9 +308,9 @@ public bool CheckRaycasting()
 /// </summary>
 public bool ArcherRayCast_Colision()
 {
-Vector3 forward=new Vector3(this.transform.position.x,this.transform.position.y+0.23f,this.transform.position.z);
-Debug.DrawRay(forward, this.transform.forward * 17, Color.yellow);
-if(Physics.Raycast(forward,this.transform.TransformDirection(Vector3.forward),out hit,18))
+Vector3 origin=new Vector3(this.transform.position.x,this.transform.position.y+0.23f,this.transform.position.z);
+Debug.DrawRay(origin, this.transform.forward * 17, Color.yellow);
+if(Physics.Raycast(origin,this.transform.TransformDirection(Vector3.forward),out hit,18))
 {
 Debug.Log("Archer ray is collide with:"+hit.transform.name);
 if(hit.transform.tag=="Enemy")
